@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ActivateObjectDeActivateOtherObject : MonoBehaviour{
+	public GameObject activateObject;
+	public GameObject deactivateObject;
+		
+		// Use this for initialization
+	void Start () {
+		// Runs once when this component starts. activateObject must be assigned.
+		activateObject.SetActive(true);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

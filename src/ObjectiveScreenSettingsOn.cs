@@ -1,0 +1,63 @@
+using UnityEngine;
+
+/// <summary>
+/// Locks or unlocks player movement, footsteps and both mouse looks according to objScreenOn.
+/// </summary>
+public class ObjectiveScreenSettingsOn : MonoBehaviour {
+
+    public bool objScreenOn = true;
+    public GameObject player;
+    public GameObject mainCamera;
+
+    private bool workIsDone = false;
+    FirstPersonDrifter firstPersonDrifter;
+    FootstepManager footstepManager;
+    MouseLook2 mouseLook1;
+    MouseLook2 mouseLook2;
+
+    // Use this for initialization
+    void Start()
+    {
+        firstPersonDrifter = player.GetComponent<FirstPersonDrifter>();
+        footstepManager = player.GetComponent<FootstepManager>();
+        mouseLook2 = mainCamera.GetComponent<MouseLook2>();
+        // One MouseLook2 comes from the player and one from the camera. Each component must exist,
+        // or Update throws.
+        mouseLook1 = player.GetComponent<MouseLook2>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        // The states are set again every frame. This overrides any other script that toggles these
+        // components while this is active.
+        if (objScreenOn == true)
+        {
+            firstPersonDrifter.enabled = false;
+            footstepManager.enabled = false;
+            mouseLook1.enabled = false;
+            mouseLook2.enabled = false;
+        }
+        if (objScreenOn == false)
+        {
+            firstPersonDrifter.enabled = true;
+            footstepManager.enabled = true;
+            mouseLook1.enabled = true;
+            mouseLook2.enabled = true;
+        }
+    }
+
+    /// <summary>
+    /// Private, so it is reached only by name, for example from SendObjSettingsOn.
+    /// </summary>
+    void ObjSettingsOn()
+    {
+        objScreenOn = true;
+    }
+
+    void ObjSettingsOff()
+    {
+        objScreenOn = false;
+    }
+}
