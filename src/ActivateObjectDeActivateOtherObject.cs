@@ -6,8 +6,9 @@ public class ActivateObjectDeActivateOtherObject : MonoBehaviour{
 		
 		// Use this for initialization
 	void Start () {
-		// Runs once when this component starts. activateObject must be assigned.
+		// Runs once when this component starts. activateObject and deactivateObject must be assigned.
 		activateObject.SetActive(true);
+		deactivateObject.SetActive(false);
 	}
 	
 	// Update is called once per frame
