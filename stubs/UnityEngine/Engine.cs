@@ -116,7 +116,6 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None,
-		Space,
 		E
 	}
 
