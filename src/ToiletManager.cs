@@ -18,7 +18,7 @@ public class ToiletManager : MonoBehaviour
 
     string animState = "idle";
     float intermediateTimer;
-    public float intermediateTotalTime = (float)0.5;
+    public float intermediateTotalTime = 0.5f;
 
     // Start is called before the first frame update
     void Start()

@@ -4,7 +4,7 @@ public class TurnOnObjectWithDelay : MonoBehaviour
 {
     public GameObject objectToTurnOn;
     float delayTimer;
-    public float delay = (float)590;
+    public float delay = 590f;
 
     // Start is called before the first frame update
     void Start()
