@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FadeInMusic : MonoBehaviour {
 
-    private float i;
+    private float volume;
     public float maxVolume = 0.8f;
     public float incrementAmount = 0.05f;
     public float delay;
@@ -29,11 +29,11 @@ public class FadeInMusic : MonoBehaviour {
         {
             // Adds one increment per step. From 0 to 0.8 by 0.05 takes about 16 steps. The last
             // step can go past maxVolume by up to one increment.
-            if(i < maxVolume)
+            if(volume < maxVolume)
             {
-                i += incrementAmount;
+                volume += incrementAmount;
                 // Needs an AudioSource on this object.
-                gameObject.audio.volume = i;
+                gameObject.audio.volume = volume;
             }
         }
 	}
