@@ -20,7 +20,7 @@ public class HeadBob : MonoBehaviour
 		float vertical = Input.GetAxis("Vertical");
 		
 		// Checks to see if the character is actually moving. If we're not moving
-		// theni don't do anything.
+		// then don't do anything.
 		if (Mathf.Abs(horizontal) == 0 && Mathf.Abs(vertical) == 0)
 		{
 		     timer = 0.0f; 
@@ -42,15 +42,15 @@ public class HeadBob : MonoBehaviour
 		
 		if (waveslice != 0) 
 		{
-			float vertical2 = waveslice * bobbingAmount;
+			float bobOffset = waveslice * bobbingAmount;
 			// Scales the bob by input strength, capped at 1. Full input at the sine peak gives 0.6
 			// + 0.05 * 1 = 0.65.
-			float horizontal2 =  Mathf.Abs(horizontal) + Mathf.Abs(vertical);
-			horizontal2 = Mathf.Clamp(horizontal2, 0.0f, 1.0f);
-			vertical2 = horizontal2 * vertical2;
+			float totalAxes =  Mathf.Abs(horizontal) + Mathf.Abs(vertical);
+			totalAxes = Mathf.Clamp(totalAxes, 0.0f, 1.0f);
+			bobOffset = totalAxes * bobOffset;
 			Vector3 tempTransformPosition = transform.localPosition;
 			// With timeScale 0 the offset is zero, so the object sits at midpoint.
-			tempTransformPosition.y = midpoint + vertical2 * Time.timeScale;
+			tempTransformPosition.y = midpoint + bobOffset * Time.timeScale;
 			
 			// Set the position of this object to the newly modified version.
 			transform.localPosition = tempTransformPosition;
@@ -58,9 +58,9 @@ public class HeadBob : MonoBehaviour
 		else 
 		{
 			// This keeps the bob within the object.
-     			Vector3 tempTransformPosition2 = transform.localPosition;
-			tempTransformPosition2.y = midpoint;
-			transform.localPosition = tempTransformPosition2;
+     			Vector3 tempTransformPosition = transform.localPosition;
+			tempTransformPosition.y = midpoint;
+			transform.localPosition = tempTransformPosition;
 		}
 	}
 }
