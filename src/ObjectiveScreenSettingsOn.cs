@@ -12,18 +12,18 @@ public class ObjectiveScreenSettingsOn : MonoBehaviour {
     private bool workIsDone = false;
     FirstPersonDrifter firstPersonDrifter;
     FootstepManager footstepManager;
-    MouseLook2 mouseLook1;
-    MouseLook2 mouseLook2;
+    MouseLook2 playerMouseLook;
+    MouseLook2 cameraMouseLook;
 
     // Use this for initialization
     void Start()
     {
         firstPersonDrifter = player.GetComponent<FirstPersonDrifter>();
         footstepManager = player.GetComponent<FootstepManager>();
-        mouseLook2 = mainCamera.GetComponent<MouseLook2>();
+        cameraMouseLook = mainCamera.GetComponent<MouseLook2>();
         // One MouseLook2 comes from the player and one from the camera. Each component must exist,
         // or Update throws.
-        mouseLook1 = player.GetComponent<MouseLook2>();
+        playerMouseLook = player.GetComponent<MouseLook2>();
     }
 
     // Update is called once per frame
@@ -36,15 +36,15 @@ public class ObjectiveScreenSettingsOn : MonoBehaviour {
         {
             firstPersonDrifter.enabled = false;
             footstepManager.enabled = false;
-            mouseLook1.enabled = false;
-            mouseLook2.enabled = false;
+            playerMouseLook.enabled = false;
+            cameraMouseLook.enabled = false;
         }
         if (objScreenOn == false)
         {
             firstPersonDrifter.enabled = true;
             footstepManager.enabled = true;
-            mouseLook1.enabled = true;
-            mouseLook2.enabled = true;
+            playerMouseLook.enabled = true;
+            cameraMouseLook.enabled = true;
         }
     }
 
